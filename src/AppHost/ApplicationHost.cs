@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using System.Security.Cryptography;
+
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.DependencyInjection.Extensions;
+
+using Akka.Actor;
+
+using VALNOREN.LauncherLib.Gateways;
+
+using static VALNOREN.cParameter.Environment.cEnvironmentHelper;
+using static VALNOREN.cParameter.AkkaHost.Gateway.Launcher.AppGateway;
+
+using VALNOREN.WebServer.Controllers;
+
+namespace VALNOREN.LauncherLib.AppHost
+{
+    public class ApplicationHost
+    {
+        /// <summary>
+        /// A folder under the roaming application data directory, for example
+        /// %APPDATA%\Launcher\VALNOREN.WebServer on Windows.
+        /// </summary>
+        public static string SourcePath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Launcher", "VALNOREN.WebServer");
+
+        /// <summary>
+        /// async void: the caller cannot await this method or catch errors thrown while building or
+        /// running the host. Task.Run keeps RunAsync off the calling thread.
+        /// </summary>
+        public static async void ExcuteHost()
+        {
+            string[] args = default;
+            await Task.Run(async () =>
+            {
+                var iHost = CreateHostBuilder(args, typeof(VALNOREN.WebServer.Startup)).Build();
+                await iHost.RunAsync();
+
+            });
+        }
+
+        /// <summary>
+        /// The default builder reads appsettings, environment variables and the given args. A null
+        /// args array is accepted.
+        /// </summary>
+        public static IHostBuilder CreateHostBuilder(string[] args, Type startup)
+        {
+            return Host.CreateDefaultBuilder(args)
+                .ConfigureWebHostDefaults(webBuilder =>
+                {
+                    webBuilder.UseStartup(startup);
+                });
+        }
+
+        public static void StartWebApp()
+        {
+            try
+            {
+                var hostPath = Path.Combine(GetApplicationDataFolder(), "VALNOREN.WebServer.Host.exe");
+
+                // Port 4242 is the same port AuthServices uses for the identity server.
+                var result = WebServer.Program.ExecuteHost(4242);
+
+                return;
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        public static void LoadAssembly(byte[] asm)
+        {
+            return;
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using VALNOREN.LauncherLib.AppHost;
+
+namespace VALNOREN.LauncherLib.Gateways
+{
+    /// <summary>
+    /// Host control entry points for native callers. Each delegate mirrors one static method.
+    /// </summary>
+    public static class ApplicationGateway
+    {
+        public delegate bool StartApplicationHost(ExecuteHostCommand executeHostCommand);
+
+        public delegate bool InitApplication(ExecuteHostCommand executeHostCommand);
+
+        public delegate bool SincronizeApplication(ExecuteHostCommand executeHostCommand);
+
+        public delegate bool RegistreAsm(AsmInfo asmInfo);
+
+        public delegate AsmInfo GetAsmInfo(string name);
+
+        /// <summary>
+        /// ExcuteHost is async void and returns at its first await, so true is returned before the
+        /// web host is running.
+        /// </summary>
+        public static bool ExecuteHost(ExecuteHostCommand executeHostCommand)
+        {
+            ApplicationHost.ExcuteHost();
+            return true;
+        }
+
+        public static bool InitAppHost(ExecuteHostCommand executeHostCommand)
+        {
+
+            // Loads the command's assemblies in their listed order.
+            foreach (var item in executeHostCommand.HostAsmInfos)
+            {
+                ApplicationHost.LoadAssembly(item);
+            }
+
+            return true;
+        }
+
+        public static bool SincronizeAppHost(ExecuteHostCommand executeHostCommand)
+        {
+            return true;
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace VALNOREN.LauncherLib.Services
+{
+    /// <summary>
+    /// Runs async work on a dedicated single-threaded-apartment thread.
+    /// </summary>
+    public class Executor
+    {
+        public static Task TaskRunSTA(Func<Task> action)
+        {
+            TaskCompletionSource completion = new TaskCompletionSource();
+            Thread thread = new Thread(async () =>
+            {
+                // The task completes as soon as the thread starts, before the action runs.
+                // Awaiting it therefore neither waits for the action nor observes its exceptions.
+                completion.TrySetResult();
+                await action.Invoke();
+
+            });
+            // The apartment state must be set before Start; after the thread starts it cannot be
+            // changed.
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+
+            return completion.Task;
+        }
+    }
+}

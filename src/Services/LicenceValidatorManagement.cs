@@ -1,0 +1,60 @@
+using System.Threading.Tasks;
+using System.Net.Http;
+
+using Microsoft.Extensions.Options;
+using Microsoft.Extensions.DependencyInjection;
+
+using IdentityModel.Client;
+using Akka.Event;
+
+using VALNOREN.Shared.Utils;
+using VALNOREN.Shared.Client;
+using VALNOREN.Services.License.Activator;
+using VALNOREN.Services.License.Activator.Manager;
+using VALNOREN.IdentityClient.Model;
+
+namespace VALNOREN.LauncherLib.Services
+{
+    /// <summary>
+    /// Entry point over licence activation and login. ActivateState and Autentication return
+    /// default until their backing objects exist.
+    /// </summary>
+    public class LicenceValidatorManagement
+    {
+        private ActivatorLicenceManager activatorLicenceManager;
+
+        public ActivateState ActivateState => activatorLicenceManager is null ? default : activatorLicenceManager.ActivateState;
+
+        public AutenticationResult Autentication => authenticator is null ? default : authenticator.AutenticationResult;
+
+        private Autenticator authenticator = new Autenticator();
+
+        public void ExecuteActivation()
+        {
+            // Requires activatorLicenceManager to be set. Unlike Close, this call does not check
+            // for null.
+            activatorLicenceManager.ExecuteActivation();
+        }
+
+        public void Close()
+        {
+            // The null-conditional call lets Close run before any manager exists.
+            activatorLicenceManager?.Close();
+        }
+
+        public async Task<AutenticationResult> OpenAuthentication()
+        {
+            var result = await authenticator.Login();
+            return result;
+        }
+
+        /// <summary>
+        /// Same precondition as ExecuteActivation: activatorLicenceManager must be set.
+        /// </summary>
+        public async Task<ActivateState> ActivateClient(byte[] data)
+        {
+            var result = await activatorLicenceManager.ActivateClient(data);
+            return result;
+        }
+    }
+}
