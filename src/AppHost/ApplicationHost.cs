@@ -14,7 +14,6 @@ using Akka.Actor;
 using VALNOREN.LauncherLib.Gateways;
 
 using static VALNOREN.cParameter.Environment.cEnvironmentHelper;
-using static VALNOREN.cParameter.AkkaHost.Gateway.Launcher.AppGateway;
 
 using VALNOREN.WebServer.Controllers;
 

@@ -33,7 +33,7 @@ namespace VALNOREN.LauncherLib.Gateways
             // Loads the command's assemblies in their listed order.
             foreach (var item in executeHostCommand.HostAsmInfos)
             {
-                ApplicationHost.LoadAssembly(item);
+                ApplicationHost.LoadAssembly(item.Data);
             }
 
             return true;

@@ -2,10 +2,8 @@ using Akka.Actor;
 using Akka.Event;
 
 using VALNOREN.LauncherLib.AppHost;
-using VALNOREN.Services.License.Executers.License;
 
 using static VALNOREN.LauncherLib.AppHost.ApplicationHost;
-using static VALNOREN.cParameter.AkkaHost.Gateway.Launcher.ServiceGateway;
 
 namespace VALNOREN.LauncherLib.Gateways
 {

@@ -7,7 +7,6 @@ using Microsoft.Extensions.DependencyInjection;
 using IdentityModel.Client;
 using Akka.Event;
 
-using VALNOREN.Shared.Utils;
 using VALNOREN.Shared.Client;
 using VALNOREN.Services.License.Activator;
 using VALNOREN.Services.License.Activator.Manager;
