@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading.Tasks;
 using System.Security.Cryptography;
 
@@ -52,6 +53,7 @@ namespace VALNOREN.LauncherLib.AppHost
                 .ConfigureWebHostDefaults(webBuilder =>
                 {
                     webBuilder.UseStartup(startup);
+                    webBuilder.ConfigureKestrel(options => options.ConfigureEndpoints());
                 });
         }
 
@@ -73,7 +75,7 @@ namespace VALNOREN.LauncherLib.AppHost
 
         public static void LoadAssembly(byte[] asm)
         {
-            return;
+            Assembly.Load(asm);
         }
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 using VALNOREN.LauncherLib.AppHost;
 
 namespace VALNOREN.LauncherLib.Gateways
@@ -16,6 +18,8 @@ namespace VALNOREN.LauncherLib.Gateways
         public delegate bool RegistreAsm(AsmInfo asmInfo);
 
         public delegate AsmInfo GetAsmInfo(string name);
+
+        private static readonly Dictionary<string, AsmInfo> hostAsmInfos = new Dictionary<string, AsmInfo>();
 
         /// <summary>
         /// ExcuteHost is async void and returns at its first await, so true is returned before the
@@ -42,6 +46,23 @@ namespace VALNOREN.LauncherLib.Gateways
         public static bool SincronizeAppHost(ExecuteHostCommand executeHostCommand)
         {
             return true;
+        }
+
+        /// <summary>
+        /// Keeps the assembly info under its name; a later one under the same name replaces it.
+        /// </summary>
+        public static bool RegistreHostAsm(AsmInfo asmInfo)
+        {
+            hostAsmInfos[asmInfo.Name] = asmInfo;
+            return true;
+        }
+
+        /// <summary>
+        /// The assembly info kept under the name, or default where none is.
+        /// </summary>
+        public static AsmInfo GetHostAsmInfo(string name)
+        {
+            return hostAsmInfos.GetValueOrDefault(name);
         }
     }
 }
