@@ -13,6 +13,7 @@ using Microsoft.Extensions.DependencyInjection.Extensions;
 using Akka.Actor;
 
 using VALNOREN.LauncherLib.Gateways;
+using VALNOREN.LauncherLib.Services;
 
 using static VALNOREN.cParameter.Environment.cEnvironmentHelper;
 
@@ -27,6 +28,16 @@ namespace VALNOREN.LauncherLib.AppHost
         /// %APPDATA%\Launcher\VALNOREN.WebServer on Windows.
         /// </summary>
         public static string SourcePath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Launcher", "VALNOREN.WebServer");
+
+        /// <summary>
+        /// The licence service's actor system, created by LicenseServiceGateway.InitContextService.
+        /// </summary>
+        public static ActorSystem LicenceActorSystem { get; set; }
+
+        /// <summary>
+        /// The one licence validator management that both licence gateways use.
+        /// </summary>
+        public static LicenceValidatorManagement LicenceValidatorManagement { get; } = new LicenceValidatorManagement();
 
         /// <summary>
         /// async void: the caller cannot await this method or catch errors thrown while building or

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 using Akka.Actor;
 using Akka.Event;
 
@@ -23,31 +25,59 @@ namespace VALNOREN.LauncherLib.Gateways
 
         public delegate void SusbcribeLicenceEvents(string eventName, LicenseStatusChanged statusChanged);
 
+        private static IActorRef susbscriptor;
+
+        /// <summary>
+        /// Creates the licence service's actor system, named by the command, and its subscriptor.
+        /// </summary>
         public static bool InitContextService(LicenceCommand command)
         {
-            return false;
+            LicenceActorSystem = ActorSystem.Create(command.Command);
+            susbscriptor = LicenceActorSystem.ActorOf(Props.Create<UnmanageSusbscriptor>());
+            LicenceActorSystem.EventStream.Subscribe(susbscriptor, typeof(LicensesStatus));
+            return true;
         }
 
+        /// <summary>
+        /// Runs the validation and publishes the resulting status to the subscribers.
+        /// </summary>
         public static bool StartService(LicenceCommand command)
         {
-            return false;
+            LicenceValidatorManagement.ExecuteActivation();
+            LicenceActorSystem.EventStream.Publish(GetLicensesStatus(command));
+            return true;
         }
 
         public static LicensesStatus GetLicensesStatus(LicenceCommand licenceCommand)
         {
-            return default;
+            return new LicensesStatus { State = (int)LicenceValidatorManagement.ActivateState, User = LicenceValidatorManagement.Autentication?.User };
         }
 
         public static void Subscribe(string eventName, LicenseStatusChanged licenseStatusChanged)
         {
-          
+            susbscriptor.Tell(new UnmanageSusbscriptor.RequestSubscribe { EventName = eventName, Subscriber = licenseStatusChanged });
         }
 
         /// <summary>
         /// An actor whose RequestSubscribe message pairs an event name with the callback to notify.
+        /// It keeps one callback a name and calls every callback with each LicensesStatus.
         /// </summary>
         class UnmanageSusbscriptor : ReceiveActor 
         { 
+            private readonly Dictionary<string, LicenseStatusChanged> subscribers = new Dictionary<string, LicenseStatusChanged>();
+
+            public UnmanageSusbscriptor()
+            {
+                Receive<RequestSubscribe>(request => subscribers[request.EventName] = request.Subscriber);
+                Receive<LicensesStatus>(status =>
+                {
+                    foreach (var subscriber in subscribers.Values)
+                    {
+                        subscriber(status);
+                    }
+                });
+            }
+
             public class RequestSubscribe
             {
                 public LicenseStatusChanged Subscriber

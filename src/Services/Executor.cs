@@ -14,10 +14,15 @@ namespace VALNOREN.LauncherLib.Services
             TaskCompletionSource completion = new TaskCompletionSource();
             Thread thread = new Thread(async () =>
             {
-                // The task completes as soon as the thread starts, before the action runs.
-                // Awaiting it therefore neither waits for the action nor observes its exceptions.
-                completion.TrySetResult();
-                await action.Invoke();
+                try
+                {
+                    await action.Invoke();
+                    completion.TrySetResult();
+                }
+                catch (Exception exception)
+                {
+                    completion.TrySetException(exception);
+                }
 
             });
             // The apartment state must be set before Start; after the thread starts it cannot be

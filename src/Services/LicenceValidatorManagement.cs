@@ -15,12 +15,11 @@ using VALNOREN.IdentityClient.Model;
 namespace VALNOREN.LauncherLib.Services
 {
     /// <summary>
-    /// Entry point over licence activation and login. ActivateState and Autentication return
-    /// default until their backing objects exist.
+    /// Entry point over licence activation and login. Autentication is default until a login.
     /// </summary>
     public class LicenceValidatorManagement
     {
-        private ActivatorLicenceManager activatorLicenceManager;
+        private ActivatorLicenceManager activatorLicenceManager = new ActivatorLicenceManager();
 
         public ActivateState ActivateState => activatorLicenceManager is null ? default : activatorLicenceManager.ActivateState;
 
@@ -30,14 +29,11 @@ namespace VALNOREN.LauncherLib.Services
 
         public void ExecuteActivation()
         {
-            // Requires activatorLicenceManager to be set. Unlike Close, this call does not check
-            // for null.
             activatorLicenceManager.ExecuteActivation();
         }
 
         public void Close()
         {
-            // The null-conditional call lets Close run before any manager exists.
             activatorLicenceManager?.Close();
         }
 
@@ -47,9 +43,6 @@ namespace VALNOREN.LauncherLib.Services
             return result;
         }
 
-        /// <summary>
-        /// Same precondition as ExecuteActivation: activatorLicenceManager must be set.
-        /// </summary>
         public async Task<ActivateState> ActivateClient(byte[] data)
         {
             var result = await activatorLicenceManager.ActivateClient(data);
