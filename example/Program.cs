@@ -10,7 +10,7 @@ using VALNOREN.LauncherLib.Gateways;
 using VALNOREN.LauncherLib.Services;
 using VALNOREN.Shared.Client;
 
-ApplicationHost.StartWebApp();
+Console.WriteLine($"StartWebApp: {ApplicationHost.StartWebApp()}");
 var user = await new AuthServices().Login(new LoginDto { User = new UserClient { Name = args[0], Password = args[1] } });
 Console.WriteLine(user is null ? "Sign-in refused." : $"Signed in, token {user.Token}");
 

@@ -45,7 +45,7 @@ namespace VALNOREN.LauncherLib.Tests
         }
 
         [Fact]
-        public async Task ExecuteHostServesOnTheEndpointFromSettings()
+        public async Task ExecuteHostServesOnTheEndpointFromSettingsAndFaultsOnBadSettings()
         {
             Environment.SetEnvironmentVariable("HttpServer__Endpoints__Local__Host", "localhost");
             Environment.SetEnvironmentVariable("HttpServer__Endpoints__Local__Port", "5042");
@@ -66,11 +66,15 @@ namespace VALNOREN.LauncherLib.Tests
                         await Task.Delay(200);
                     }
                 }
+
+                Environment.SetEnvironmentVariable("HttpServer__Endpoints__Local__Scheme", "https");
+                await Assert.ThrowsAsync<InvalidOperationException>(ApplicationHost.ExcuteHost);
             }
             finally
             {
                 Environment.SetEnvironmentVariable("HttpServer__Endpoints__Local__Host", null);
                 Environment.SetEnvironmentVariable("HttpServer__Endpoints__Local__Port", null);
+                Environment.SetEnvironmentVariable("HttpServer__Endpoints__Local__Scheme", null);
             }
         }
 

@@ -14,10 +14,10 @@ namespace VALNOREN.LauncherLib.Tests
     public class SignInTests
     {
         [Fact]
-        public async Task LoginAnswersTokenForSettingsUserAndDefaultForWrongPassword()
+        public async Task LoginAnswersTokenForSettingsUserAndDefaultForWrongPasswordAndBusyPortFailsStart()
         {
             Environment.SetEnvironmentVariable("Users__alice", "secret");
-            ApplicationHost.StartWebApp();
+            Assert.True(ApplicationHost.StartWebApp());
             var authServices = new AuthServices();
 
             var user = await authServices.Login(new LoginDto { User = new UserClient { Name = "alice", Password = "secret" } });
@@ -25,6 +25,7 @@ namespace VALNOREN.LauncherLib.Tests
 
             Assert.False(string.IsNullOrEmpty(user.Token));
             Assert.Null(refused);
+            Assert.False(ApplicationHost.StartWebApp());
         }
     }
 }

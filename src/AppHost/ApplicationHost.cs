@@ -40,10 +40,10 @@ namespace VALNOREN.LauncherLib.AppHost
         public static LicenceValidatorManagement LicenceValidatorManagement { get; } = new LicenceValidatorManagement();
 
         /// <summary>
-        /// async void: the caller cannot await this method or catch errors thrown while building or
-        /// running the host. Task.Run keeps RunAsync off the calling thread.
+        /// The returned task faults with errors thrown while building or running the host. Task.Run
+        /// keeps RunAsync off the calling thread.
         /// </summary>
-        public static async void ExcuteHost()
+        public static async Task ExcuteHost()
         {
             string[] args = default;
             await Task.Run(async () =>
@@ -68,7 +68,10 @@ namespace VALNOREN.LauncherLib.AppHost
                 });
         }
 
-        public static void StartWebApp()
+        /// <summary>
+        /// False where the identity server could not be started, for example with port 4242 in use.
+        /// </summary>
+        public static bool StartWebApp()
         {
             try
             {
@@ -77,10 +80,11 @@ namespace VALNOREN.LauncherLib.AppHost
                 // Port 4242 is the same port AuthServices uses for the identity server.
                 var result = WebServer.Program.ExecuteHost(4242);
 
-                return;
+                return true;
             }
             catch (Exception)
             {
+                return false;
             }
         }
 

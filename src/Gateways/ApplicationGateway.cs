@@ -22,8 +22,7 @@ namespace VALNOREN.LauncherLib.Gateways
         private static readonly Dictionary<string, AsmInfo> hostAsmInfos = new Dictionary<string, AsmInfo>();
 
         /// <summary>
-        /// ExcuteHost is async void and returns at its first await, so true is returned before the
-        /// web host is running.
+        /// ExcuteHost returns at its first await, so true is returned before the web host is running.
         /// </summary>
         public static bool ExecuteHost(ExecuteHostCommand executeHostCommand)
         {

@@ -20,7 +20,7 @@ namespace VALNOREN.LauncherLib.Services
             // result as a failed login.
             UserClient userClient= default;
 
-            var client = new HttpClient();            
+            using var client = new HttpClient();            
             var server = "http://localhost:4242";
             // The discovery document supplies the token endpoint used below.
             var disco = await client.GetDiscoveryDocumentAsync(server);
