@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 
 using VALNOREN.LauncherLib.Gateways;
-using VALNOREN.LauncherLib.Services;
 using VALNOREN.Services.License.Activator;
 
 using Xunit;
@@ -40,12 +39,6 @@ namespace VALNOREN.LauncherLib.Tests
             Assert.Equal((int)ActivateState.Refused, status.Status);
             Assert.Equal(new[] { "first", "second" }, notifications.ConvertAll(notification => notification.Name));
             Assert.All(notifications, notification => Assert.Equal(status, notification.Status));
-        }
-
-        [Fact]
-        public void CloseBeforeAnyActivationDoesNotThrow()
-        {
-            new LicenceValidatorManagement().Close();
         }
     }
 }

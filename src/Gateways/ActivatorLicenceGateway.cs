@@ -20,7 +20,6 @@ namespace VALNOREN.LauncherLib.Gateways
         /// <summary>
         /// Activates with the command's data and notifies every added function of the status.
         /// </summary>
-
         public static ActivatorStatus ExecuteActivateclient(ActivatorCommand activatorCommand)
         {
             var state = ApplicationHost.LicenceValidatorManagement.ActivateClient(activatorCommand.Data).GetAwaiter().GetResult();
