@@ -68,7 +68,7 @@ namespace VALNOREN.LauncherLib.Tests
                 }
 
                 Environment.SetEnvironmentVariable("HttpServer__Endpoints__Local__Scheme", "https");
-                await Assert.ThrowsAsync<InvalidOperationException>(ApplicationHost.ExcuteHost);
+                await Assert.ThrowsAsync<InvalidOperationException>(ApplicationHost.ExecuteHost);
             }
             finally
             {

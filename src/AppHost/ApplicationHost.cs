@@ -43,7 +43,7 @@ namespace VALNOREN.LauncherLib.AppHost
         /// The returned task faults with errors thrown while building or running the host. Task.Run
         /// keeps RunAsync off the calling thread.
         /// </summary>
-        public static async Task ExcuteHost()
+        public static async Task ExecuteHost()
         {
             string[] args = default;
             await Task.Run(async () =>

@@ -22,11 +22,12 @@ namespace VALNOREN.LauncherLib.Gateways
         private static readonly Dictionary<string, AsmInfo> hostAsmInfos = new Dictionary<string, AsmInfo>();
 
         /// <summary>
-        /// ExcuteHost returns at its first await, so true is returned before the web host is running.
+        /// ApplicationHost.ExecuteHost returns at its first await, so true is returned before the web
+        /// host is running.
         /// </summary>
         public static bool ExecuteHost(ExecuteHostCommand executeHostCommand)
         {
-            ApplicationHost.ExcuteHost();
+            ApplicationHost.ExecuteHost();
             return true;
         }
 
