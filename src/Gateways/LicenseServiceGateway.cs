@@ -25,7 +25,7 @@ namespace VALNOREN.LauncherLib.Gateways
 
         public delegate void SusbcribeLicenceEvents(string eventName, LicenseStatusChanged statusChanged);
 
-        private static IActorRef susbscriptor;
+        private static IActorRef subscriptor;
 
         /// <summary>
         /// Creates the licence service's actor system, named by the command, and its subscriptor.
@@ -33,8 +33,8 @@ namespace VALNOREN.LauncherLib.Gateways
         public static bool InitContextService(LicenceCommand command)
         {
             LicenceActorSystem = ActorSystem.Create(command.Command);
-            susbscriptor = LicenceActorSystem.ActorOf(Props.Create<UnmanageSusbscriptor>());
-            LicenceActorSystem.EventStream.Subscribe(susbscriptor, typeof(LicensesStatus));
+            subscriptor = LicenceActorSystem.ActorOf(Props.Create<UnmanageSusbscriptor>());
+            LicenceActorSystem.EventStream.Subscribe(subscriptor, typeof(LicensesStatus));
             return true;
         }
 
@@ -50,12 +50,12 @@ namespace VALNOREN.LauncherLib.Gateways
 
         public static LicensesStatus GetLicensesStatus(LicenceCommand licenceCommand)
         {
-            return new LicensesStatus { State = (int)LicenceValidatorManagement.ActivateState, User = LicenceValidatorManagement.Autentication?.User };
+            return new LicensesStatus { State = (int)LicenceValidatorManagement.ActivateState, User = LicenceValidatorManagement.Authentication?.User };
         }
 
         public static void Subscribe(string eventName, LicenseStatusChanged licenseStatusChanged)
         {
-            susbscriptor.Tell(new UnmanageSusbscriptor.RequestSubscribe { EventName = eventName, Subscriber = licenseStatusChanged });
+            subscriptor.Tell(new UnmanageSusbscriptor.RequestSubscribe { EventName = eventName, Subscriber = licenseStatusChanged });
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ using VALNOREN.IdentityClient.Model;
 namespace VALNOREN.LauncherLib.Services
 {
     /// <summary>
-    /// Entry point over licence activation and login. Autentication is default until a login.
+    /// Entry point over licence activation and login. Authentication is default until a login.
     /// </summary>
     public class LicenceValidatorManagement
     {
@@ -23,7 +23,7 @@ namespace VALNOREN.LauncherLib.Services
 
         public ActivateState ActivateState => activatorLicenceManager is null ? default : activatorLicenceManager.ActivateState;
 
-        public AutenticationResult Autentication => authenticator is null ? default : authenticator.AutenticationResult;
+        public AutenticationResult Authentication => authenticator is null ? default : authenticator.AutenticationResult;
 
         private Autenticator authenticator = new Autenticator();
 
