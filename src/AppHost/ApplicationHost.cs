@@ -48,8 +48,7 @@ namespace VALNOREN.LauncherLib.AppHost
             string[] args = default;
             await Task.Run(async () =>
             {
-                var iHost = CreateHostBuilder(args, typeof(VALNOREN.WebServer.Startup)).Build();
-                await iHost.RunAsync();
+                await CreateHostBuilder(args, typeof(VALNOREN.WebServer.Startup)).Build().RunAsync();
 
             });
         }
@@ -78,7 +77,7 @@ namespace VALNOREN.LauncherLib.AppHost
                 var hostPath = Path.Combine(GetApplicationDataFolder(), "VALNOREN.WebServer.Host.exe");
 
                 // Port 4242 is the same port AuthServices uses for the identity server.
-                var result = WebServer.Program.ExecuteHost(4242);
+                WebServer.Program.ExecuteHost(4242);
 
                 return true;
             }

@@ -39,14 +39,12 @@ namespace VALNOREN.LauncherLib.Services
 
         public async Task<AutenticationResult> OpenAuthentication()
         {
-            var result = await authenticator.Login();
-            return result;
+            return await authenticator.Login();
         }
 
         public async Task<ActivateState> ActivateClient(byte[] data)
         {
-            var result = await activatorLicenceManager.ActivateClient(data);
-            return result;
+            return await activatorLicenceManager.ActivateClient(data);
         }
     }
 }
